@@ -16,6 +16,7 @@ namespace wxprint
             Application.SetCompatibleTextRenderingDefault(false);
 
 
+            PrinterInfo.setSDKName(Properties.Settings.Default.mPrinterType);
             // The command-line arguments are given to the sign-in window before it is shown.
             frmLogin oMain = new frmLogin();
             oMain.SetArgs(args);

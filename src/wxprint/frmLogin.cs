@@ -79,14 +79,20 @@ namespace wxprint
             login(this.txtUser.Text,this.txtPrinterId.Text,this.txtPrinterPass.Text,this.cbReMemberPass.Checked);
         }
 
-        bool login(String txtUser, string txtPrinterId, string txtPrinterPass , bool cbReMemberPass)
+        public static string getBaseUrl()
         {
-
             String baseUrl = "http://www.printhost.example/rallator";
             if (Properties.Settings.Default.mBaseUri.Length > 1)
             {
                 baseUrl = Properties.Settings.Default.mBaseUri;
             }
+            return baseUrl;
+        }
+
+        bool login(String txtUser, string txtPrinterId, string txtPrinterPass , bool cbReMemberPass)
+        {
+
+            String baseUrl = getBaseUrl();
 
             string strPreUrl = "screenw=" + System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width + "&screenh=" + System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
             string strUserId = txtUser + "." + txtPrinterId;
