@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -71,6 +72,11 @@ public class LoginTests : IDisposable
             LogIn(Ui.Login(), "alice", machine[0], machine[1], remember: true);
             Settings.Default.Reload();
             Assert.Equal(machine[1], Settings.Default.mPass);
+            Ui.CloseAll();
+
+            // a key holding the form's separators reaches the host as typed
+            host.Put("machines.json", Encoding.UTF8.GetBytes("{\"2001\": {\"user\": \"alice\", \"token\": \"k1&x=2+3\"}}"));
+            Assert.NotNull(LogIn(Ui.Login(), "alice", "2001", "k1&x=2+3"));
         }
     }
 
@@ -89,6 +95,13 @@ public class LoginTests : IDisposable
             Assert.Null(LogIn(login, "alice", machine[0], "wrong"));
             Assert.Equal("登录账号或机器秘钥错误", Ui.Get<Label>(login, "lbLogError").Text);
             Assert.True(login.Visible);
+
+            // an unreachable host: the error shows at once, the window is not held retrying
+            host.Dispose();
+            DateTime start = DateTime.Now;
+            Assert.Null(LogIn(login, "alice", machine[0], machine[1]));
+            Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(10));
+            Assert.Contains("WebException", Ui.Get<Label>(login, "lbLogError").Text);
         }
     }
 
@@ -105,6 +118,15 @@ public class LoginTests : IDisposable
             Ui.Pump(() => Ui.Main() != null);
             Assert.NotNull(Ui.Main());
             Assert.False(login.Visible);
+            Ui.CloseAll();
+
+            // a failed auto login is said once; activating the window again does not log in again
+            Settings.Default.mId = "999";
+            login = Ui.Login("/auto");
+            Ui.Pump(() => Ui.Messages.Count > 0);
+            typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, new object[] { EventArgs.Empty });
+            Ui.Pump(() => Ui.Messages.Count > 1, 3);
+            Assert.Equal(new[] { "无此机器ID:999!" }, Ui.Messages);
         }
     }
 
@@ -122,7 +144,7 @@ public class LoginTests : IDisposable
                     return;
                 driver.Stop();
                 Ui.Click(join, "btnJoin");
-                Ui.Get<TextBox>(join, "txtUser").Text = "bob";
+                Ui.Get<TextBox>(join, "txtUser").Text = "bob&co";
                 Ui.Click(join, "btnJoin");
             };
             driver.Start();
@@ -135,11 +157,11 @@ public class LoginTests : IDisposable
             // shows in the login window at the next start.
             login.Close();
             Settings.Default.Reload();
-            Assert.Equal("bob", Settings.Default.mUser);
+            Assert.Equal("bob&co", Settings.Default.mUser);
             login = Ui.Login();
             Assert.Equal(Settings.Default.mId, Ui.Get<TextBox>(login, "txtPrinterId").Text);
             Ui.Click(login, "btnLogin");
-            Assert.EndsWith("printerid=" + Settings.Default.mId + "&user=bob&remote=1", Ui.Main().pageUrl);
+            Assert.EndsWith("printerid=" + Settings.Default.mId + "&user=bob&co&remote=1", Ui.Main().pageUrl);
         }
     }
 
@@ -189,7 +211,7 @@ public class LoginTests : IDisposable
             using (Process wxprint = Process.Start(start))
             {
                 string probe = Path.Combine(folder, "update_probe.txt");
-                Ui.Pump(() => File.Exists(probe), 30);
+                Ui.Pump(() => File.Exists(probe) && new FileInfo(probe).Length > 0, 30);
                 wxprint.Kill();
                 Assert.Equal("client 2000", File.ReadAllText(probe));
             }

@@ -284,6 +284,8 @@ namespace HiTi
             // context is passed.
             iResult = HITI_ApplyJobSettingW(name, IntPtr.Zero,
                                                 pdevmode, ref JobProp);
+            // The lock taken above is released before the block is copied back and freed.
+            GlobalUnlock(hdevmode);
             // SetHdevmode copies the edited DEVMODE back into printerSettings. This must happen
             // before the block is freed on the next line.
             printerSettings.SetHdevmode(hdevmode);

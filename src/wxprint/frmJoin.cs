@@ -20,7 +20,7 @@ namespace wxprint
             }
             try
             {
-                string responseText = frmLogin.getPostResponse(frmLogin.getBaseUrl() + "/mjoin.php", "user=" + this.txtUser.Text);
+                string responseText = frmLogin.getPostResponse(frmLogin.getBaseUrl() + "/mjoin.php", "user=" + Uri.EscapeDataString(this.txtUser.Text));
                 string printerId = Utils.RegMatch("printerid:\"(.*?)\"", responseText);
                 if (printerId.Length == 0)
                 {

@@ -41,7 +41,7 @@ namespace wxprint
         public static string getPostResponse(string strUrl, string param)
         {
             HttpWebRequest request = WebRequest.Create(strUrl) as HttpWebRequest;
-            byte[] postData = Encoding.ASCII.GetBytes(param);
+            byte[] postData = Encoding.UTF8.GetBytes(param);
 
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
@@ -97,7 +97,7 @@ namespace wxprint
             string strPreUrl = "screenw=" + System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width + "&screenh=" + System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
             string strUserId = txtUser + "." + txtPrinterId;
             string url = baseUrl + "/mlogin.php";
-            string param = strPreUrl + "&printerid=" + strUserId + "&token=" + txtPrinterPass + "&type=b&version=" + Properties.Settings.Default.mVersion;
+            string param = strPreUrl + "&printerid=" + Uri.EscapeDataString(strUserId) + "&token=" + Uri.EscapeDataString(txtPrinterPass) + "&type=b&version=" + Properties.Settings.Default.mVersion;
 
 
             this.Text = "打印终端(" + baseUrl + ")";
@@ -189,6 +189,7 @@ namespace wxprint
                 catch (Exception ex)
                 {
                     lbLogError.Text = ex.ToString();
+                    if (this.Visible) return false;//手动登录不重试，窗口不卡死；自动登录（隐藏）时才重试
                     System.Threading.Thread.Sleep(3000);
                     continue;
                 }
@@ -329,6 +330,7 @@ namespace wxprint
             {
                 if ("/auto".Equals(args[0].Trim().ToLower()))//自动运行，则检查是否登录
                 {
+                    this.Activated -= frmLogin_Activated;//只自动登录一次，失败后不再随激活重复登录
                     this.Hide();
                     WindowState = FormWindowState.Minimized;
                     button1_Click(sender,e);
