@@ -35,8 +35,12 @@ static class Ui
     /// <summary>Fresh settings, printer model and message list; starts the message box closer on this thread.</summary>
     public static void Start()
     {
-        // Mono keeps user.config under XDG_DATA_HOME: the tests never touch the user's own.
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "wxprint-tests"));
+        // Mono keeps user.config under XDG_DATA_HOME: the tests never touch the user's own. Its
+        // Reset() reloads what an earlier test saved there, so that file goes first.
+        string settings = Path.Combine(Path.GetTempPath(), "wxprint-tests");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", settings);
+        if (Directory.Exists(settings))
+            Directory.Delete(settings, true);
         Settings.Default.Reset();
         PrinterInfo.setSDKName("");
         Messages.Clear();
