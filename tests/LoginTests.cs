@@ -136,20 +136,12 @@ public class LoginTests : IDisposable
         using (PrintHost host = new PrintHost())
         {
             frmLogin login = Ui.Login();
-            System.Windows.Forms.Timer driver = new System.Windows.Forms.Timer { Interval = 200 };
-            driver.Tick += delegate
+            Ui.Dialog<frmJoin>(login, "btnFree", join =>
             {
-                frmJoin join = Application.OpenForms.OfType<frmJoin>().FirstOrDefault();
-                if (join == null)
-                    return;
-                driver.Stop();
                 Ui.Click(join, "btnJoin");
                 Ui.Get<TextBox>(join, "txtUser").Text = "bob&co";
                 Ui.Click(join, "btnJoin");
-            };
-            driver.Start();
-            Ui.Click(login, "btnFree");
-            driver.Dispose();
+            });
 
             Assert.Equal("必须输入登录账号!", Ui.Messages[0]);
             Assert.StartsWith("申请成功,机器ID:", Ui.Messages[1]);

@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using wxprint;
 using wxprint.Properties;
@@ -11,23 +9,6 @@ public class SettingTests : IDisposable
     public SettingTests() { Ui.Start(); }
     public void Dispose() { Ui.CloseAll(); Environment.SetEnvironmentVariable("EKUSB_PRINTERS", null); }
 
-    /// <summary>Clicks 设定 in the login window and, in the dialog it opens, runs edit.</summary>
-    static void Setting(frmLogin login, Action<frmSetting> edit)
-    {
-        Timer driver = new Timer { Interval = 200 };
-        driver.Tick += delegate
-        {
-            frmSetting setting = Application.OpenForms.OfType<frmSetting>().FirstOrDefault();
-            if (setting == null)
-                return;
-            driver.Stop();
-            edit(setting);
-        };
-        driver.Start();
-        Ui.Click(login, "btnSetting");
-        driver.Dispose();
-    }
-
     [Fact]
     public void WhatTheDialogSavesIsWhatLoginAndPrinterInfoUse()
     {
@@ -37,7 +18,7 @@ public class SettingTests : IDisposable
             Settings.Default.mBaseUri = "";
             Environment.SetEnvironmentVariable("EKUSB_PRINTERS", "1");
             frmLogin login = Ui.Login();
-            Setting(login, setting =>
+            Ui.Dialog<frmSetting>(login, "btnSetting", setting =>
             {
                 Assert.Equal("60", Ui.Get<NumericUpDown>(setting, "nudMaxRemainTime").Text);
                 Ui.Get<TextBox>(setting, "txtBaseUri").Text = host.BaseUrl;
@@ -55,7 +36,7 @@ public class SettingTests : IDisposable
             Assert.Equal("KD305", PrinterInfo.checkPrinter(""));
 
             // Cancel keeps what was saved
-            Setting(login, setting =>
+            Ui.Dialog<frmSetting>(login, "btnSetting", setting =>
             {
                 Ui.Get<NumericUpDown>(setting, "nudOffsetx").Value = 5;
                 Ui.Click(setting, "btnCancel");

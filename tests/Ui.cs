@@ -82,6 +82,23 @@ static class Ui
         Get<Button>(form, name).PerformClick();
     }
 
+    /// <summary>Clicks the button that opens a dialog of type T and, once the dialog shows, runs drive on it.</summary>
+    public static void Dialog<T>(Form form, string button, Action<T> drive) where T : Form
+    {
+        System.Windows.Forms.Timer driver = new System.Windows.Forms.Timer { Interval = 200 };
+        driver.Tick += delegate
+        {
+            T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+            if (dialog == null)
+                return;
+            driver.Stop();
+            drive(dialog);
+        };
+        driver.Start();
+        Click(form, button);
+        driver.Dispose();
+    }
+
     /// <summary>A click on a control that has no PerformClick (a label, a picture).</summary>
     public static void Click(Control control)
     {
