@@ -72,7 +72,7 @@ public class PrinterInfoTests : IDisposable
         Printers("1");
         PrinterInfo.setSDKName("auto");
         frmLogin login = Ui.Login();
-        Ui.Click(Ui.Get<Label>(login, "label3"));
+        Ui.Click(Ui.Get<Label>(login, "lbUser"));
         Assert.Equal(new[] { "ok!:16  1 dwRet:122", "KD305" }, Ui.Messages);
     }
 }

@@ -21,7 +21,7 @@ namespace wxprint
             this.label2 = new System.Windows.Forms.Label();
             this.cbReMemberPass = new System.Windows.Forms.CheckBox();
             this.btnSetting = new System.Windows.Forms.Button();
-            this.label3 = new System.Windows.Forms.Label();
+            this.lbUser = new System.Windows.Forms.Label();
             this.pbUpdate = new System.Windows.Forms.ProgressBar();
             this.cbLocalAd = new System.Windows.Forms.CheckBox();
             this.lbLogError = new System.Windows.Forms.Label();
@@ -39,7 +39,7 @@ namespace wxprint
             this.btnLogin.TabIndex = 0;
             this.btnLogin.Text = "登录";
             this.btnLogin.UseVisualStyleBackColor = true;
-            this.btnLogin.Click += new System.EventHandler(this.button1_Click);
+            this.btnLogin.Click += new System.EventHandler(this.btnLogin_Click);
             // 
             // label1
             // 
@@ -79,15 +79,15 @@ namespace wxprint
             this.btnSetting.UseVisualStyleBackColor = true;
             this.btnSetting.Click += new System.EventHandler(this.btnSetting_Click);
             // 
-            // label3
+            // lbUser
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(59, 35);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(53, 12);
-            this.label3.TabIndex = 7;
-            this.label3.Text = "登录用户";
-            this.label3.Click += new System.EventHandler(this.label3_Click);
+            this.lbUser.AutoSize = true;
+            this.lbUser.Location = new System.Drawing.Point(59, 35);
+            this.lbUser.Name = "lbUser";
+            this.lbUser.Size = new System.Drawing.Size(53, 12);
+            this.lbUser.TabIndex = 7;
+            this.lbUser.Text = "登录用户";
+            this.lbUser.Click += new System.EventHandler(this.lbUser_Click);
             // 
             // pbUpdate
             // 
@@ -164,7 +164,7 @@ namespace wxprint
             this.Controls.Add(this.cbLocalAd);
             this.Controls.Add(this.pbUpdate);
             this.Controls.Add(this.txtUser);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.lbUser);
             this.Controls.Add(this.btnSetting);
             this.Controls.Add(this.cbReMemberPass);
             this.Controls.Add(this.txtPrinterPass);
@@ -192,7 +192,7 @@ namespace wxprint
         private System.Windows.Forms.CheckBox cbReMemberPass;
         private System.Windows.Forms.Button btnSetting;
         private System.Windows.Forms.TextBox txtUser;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label lbUser;
         private System.Windows.Forms.ProgressBar pbUpdate;
         private System.Windows.Forms.CheckBox cbLocalAd;
         private System.Windows.Forms.Label lbLogError;

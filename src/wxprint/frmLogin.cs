@@ -30,12 +30,12 @@ namespace wxprint
             HttpWebRequest request = WebRequest.Create(strUrl) as HttpWebRequest;
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
             Stream s = response.GetResponseStream();
-            string StrDate = string.Empty;
+            string responseText = string.Empty;
             using (StreamReader Reader = new StreamReader(s))
             {
-                StrDate = Reader.ReadToEnd();
+                responseText = Reader.ReadToEnd();
             }
-            return StrDate;
+            return responseText;
         }
 
         public static string getPostResponse(string strUrl, string param)
@@ -54,16 +54,16 @@ namespace wxprint
             }
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
             Stream s = response.GetResponseStream();
-            string StrDate = string.Empty;
+            string responseText = string.Empty;
             using (StreamReader Reader = new StreamReader(s))
             {
-                StrDate = Reader.ReadToEnd();
+                responseText = Reader.ReadToEnd();
             }
 
-            return StrDate;
+            return responseText;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnLogin_Click(object sender, EventArgs e)
         {//登录
             if (this.txtPrinterId.Text == "")
             {
@@ -211,7 +211,7 @@ namespace wxprint
         /// </summary>
         private void DownloadRemoteResource(string baseUrl, String userId, String adGroup)
         {
-            List<string> ss = new List<string>();
+            List<string> fileNames = new List<string>();
             try
             {
                 for (int i = 1; i <= 20; i++)
@@ -223,7 +223,7 @@ namespace wxprint
                     {//停止下载
                         break;
                     }
-                    ss.Add(filename);
+                    fileNames.Add(filename);
 
                     pbUpdate.Value = 10 + i * 3;
                 }
@@ -234,7 +234,7 @@ namespace wxprint
                 {//下载导航图
                     lbLogError.Text = "下载:" + filename2;
                     this.Update();
-                    ss.Add(filename2);
+                    fileNames.Add(filename2);
                 }
                 String filename3 = "imgNav_" + userId + "_" + adGroup + ".jpg";
                 pbUpdate.Value = 80;
@@ -242,7 +242,7 @@ namespace wxprint
                 {
                     lbLogError.Text = "下载:" + filename3;
                     this.Update();
-                    ss.Add(filename3);
+                    fileNames.Add(filename3);
                 }
             }
             catch (Exception ex)
@@ -251,9 +251,9 @@ namespace wxprint
             }
         }
 
-        private void CheckAndWait(List<string> ss)
+        private void CheckAndWait(List<string> fileNames)
         {
-            foreach (string item in ss)
+            foreach (string item in fileNames)
             {
                 for (int j = 0; j < 60; j++)
                 {//最多等待60秒
@@ -333,7 +333,7 @@ namespace wxprint
                     this.Activated -= frmLogin_Activated;//只自动登录一次，失败后不再随激活重复登录
                     this.Hide();
                     WindowState = FormWindowState.Minimized;
-                    button1_Click(sender,e);
+                    btnLogin_Click(sender,e);
                 }
 
             }
@@ -344,7 +344,7 @@ namespace wxprint
 
         }
 
-        private void label3_Click(object sender, EventArgs e)
+        private void lbUser_Click(object sender, EventArgs e)
         {
             MessageBox.Show(PrinterInfo.check305Printer(""));
             MessageBox.Show(PrinterInfo.checkPrinter(""));
