@@ -30,14 +30,14 @@ namespace wxprint
         }
         private static bool isHT520(string printerName)
         {
-            UInt32 pasDataLen = 64;            
-            Byte[] getPaper = new Byte[64];
+            UInt32 dataLen = 64;
+            Byte[] infoData = new Byte[64];
             UInt32 dwRet = 1;
             try
             {
-                dwRet = HiTi.HiTiRollTypeSDK.HITI_GetDeviceInfoW(printerName, 5, getPaper, ref pasDataLen);
+                dwRet = HiTi.HiTiRollTypeSDK.HITI_GetDeviceInfoW(printerName, HiTi.HiTiRollTypeSDK.HITI_DEVINFO_PRINT_COUNT, infoData, ref dataLen);
             }
-            catch (Exception)                 { }
+            catch (Exception) { }
             // An SDK exception leaves dwRet at 1, so a failed call counts as "not an HT520"; only
             // a return of 0 means found.
             if (dwRet != 0)
@@ -82,48 +82,37 @@ namespace wxprint
         public static int getPrintRemainHT520(string printerName)
         {
             Byte[] DataArray = new Byte[64];
-            uint size = 0;
-            int result = 0;
-            int remainNum = 0;
-            size = 64;
-            HiTi.HiTiRollTypeSDK.HITI_GetDeviceInfoW(printerName, 4, DataArray, ref size);
+            uint size = 64;
+            HiTi.HiTiRollTypeSDK.HITI_GetDeviceInfoW(printerName, HiTi.HiTiRollTypeSDK.HITI_DEVINFO_RIBBON_INFO, DataArray, ref size);
 
             // Little-endian 32-bit value from bytes 4..7, e.g. bytes 10 01 00 00 give 16 + 256 =
             // 272. A top byte of 128 or more overflows int and yields a negative number.
-            remainNum = DataArray[4] + (DataArray[5] * 256) + (DataArray[6] * 65536) + (DataArray[7] * 16777216);
-            result = remainNum;
-            return result;
+            return DataArray[4] + (DataArray[5] * 256) + (DataArray[6] * 65536) + (DataArray[7] * 16777216);
         }
         public static int getPrintCountHT520(string printerName)
         {
             Byte[] DataArray = new Byte[64];
-            uint size = 0;
-            int result = 0;
-            int remainNum = 0;
-            size = 64;
-            HiTi.HiTiRollTypeSDK.HITI_GetDeviceInfoW(printerName, 5, DataArray, ref size);
+            uint size = 64;
+            HiTi.HiTiRollTypeSDK.HITI_GetDeviceInfoW(printerName, HiTi.HiTiRollTypeSDK.HITI_DEVINFO_PRINT_COUNT, DataArray, ref size);
             // Same little-endian layout as the remain value, but from bytes 0..3 of info type 5.
-            remainNum = DataArray[0] + (DataArray[1] * 256) + (DataArray[2] * 65536) + (DataArray[3] * 16777216);
-            result = remainNum;
-            return result;
+            return DataArray[0] + (DataArray[1] * 256) + (DataArray[2] * 65536) + (DataArray[3] * 16777216);
         }
 
         //========================================KD305========================================
         private static bool isKD305(string printerName)
         {
-            uint ui32Count = 0;
-            uint lpType = 0;
-            uint ui32Count2 = 64;
-            UInt32 dwRet = 1;
+            uint printerCount = 0;
+            uint sizeNeeded = 0;
+            uint infoSize = 64;
             try
             {
                 KD305.KD305SDK.EKInit();
-                dwRet = KD305.KD305SDK.EKSearchPrinters(lpKD305InfoData, ui32Count2, ref lpType, ref ui32Count);
+                KD305.KD305SDK.EKSearchPrinters(lpKD305InfoData, infoSize, ref sizeNeeded, ref printerCount);
             }
             catch (Exception) { }
             // Detection needs exactly one printer found; zero or several both mean "not a KD305",
             // and an exception leaves the count at 0.
-            if (ui32Count != 1)
+            if (printerCount != 1)
                 return false;
             else
                 return true;
@@ -136,46 +125,41 @@ namespace wxprint
         public static int getPrintRemainKD305(string printerName)
         {
             Byte[] DataArray = new Byte[64];
-            int result = 0;
-            int remainNum = 0;
-            UInt32 dwRet = KD305.KD305SDK.EKCheckPaperRemain(DataArray, lpKD305InfoData);
+            KD305.KD305SDK.EKCheckPaperRemain(DataArray, lpKD305InfoData);
             // Only a 16-bit little-endian value is read, so the result is between 0 and 65535.
-            remainNum = DataArray[0] + (DataArray[1] * 256);
-            result = remainNum;
-            return result;
+            return DataArray[0] + (DataArray[1] * 256);
         }
         public static int getPrintCountKD305(string printerName)
         {
             // Count is not read from the device; this fixed value -33 is always returned.
-            int result = -0x21;
-            return result;
+            return -33;
         }
 
-        internal static string check305Printer(string p)
+        internal static string check305Printer(string printerName)
         {
             KD305.KD305SDK.EKInit();
             uint count = 0;
-            uint lpType = 11;
+            uint sizeNeeded = 11;
             uint dwInputBufSize = 11;
             uint dwRet = 1;
             try
             {
                 KD305.KD305SDK.EKInit();
-                dwRet = KD305.KD305SDK.EKSearchPrinters(null, dwInputBufSize, ref lpType, ref count);
+                dwRet = KD305.KD305SDK.EKSearchPrinters(null, dwInputBufSize, ref sizeNeeded, ref count);
             }
             catch (Exception) { }
-            // Diagnostic text only; lpType and count start at 11 and 0, so these show through
+            // Diagnostic text only; sizeNeeded and count start at 11 and 0, so these show through
             // unchanged if the search throws.
-            return "ok!:" + lpType + "  "+count+" dwRet:"+dwRet;
+            return "ok!:" + sizeNeeded + "  "+count+" dwRet:"+dwRet;
         }
         /// <summary>
         /// Sets both fields, so passing "auto" here re-enables detection on the next checkPrinter
         /// call.
         /// </summary>
-        internal static void setSDKName(string p)
+        internal static void setSDKName(string name)
         {
-            setPrinterType = p;
-            printerType = p;
+            setPrinterType = name;
+            printerType = name;
         }
     }
 }
