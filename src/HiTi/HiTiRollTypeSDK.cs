@@ -29,13 +29,13 @@ namespace HiTi
         public const int MSG_JOB_PRINTED        = 24;
 
         // PRINTER STATUS
-        public const uint HITI_DS_BUSY          = 0x0080000;
         /// <summary>
         /// Status codes come in several encodings. Some are bit-style values such as 0x00080000,
         /// some are grouped hex values such as 0x0003xxxx, and some are small integers. Compare
         /// each code with ==, not as a bit mask, because values like 0x00000005 and 0x00000006
         /// overlap in their bits.
         /// </summary>
+        public const uint HITI_DS_BUSY          = 0x00080000;
         public const uint HITI_DS_OFFLINE       = 0x00000080;
         public const uint HITI_DS_PRINTING      = 0x00000002;
         public const uint HITI_DS_PROCESSING_DATA = 0x00000005;
@@ -149,11 +149,11 @@ namespace HiTi
         public const uint HITI_DS_1500_CUTTER_ERROR   = 5376;
 
         // PaperType
-        public const uint HITI_PAPER_TYPE_4X6_PHOTO     = 0x00000000;
         /// <summary>
         /// Paper type codes for dwPaperType. These are distinct codes, not bit flags, and they are
         /// not in size order.
         /// </summary>
+        public const uint HITI_PAPER_TYPE_4X6_PHOTO     = 0x00000000;
         public const uint HITI_PAPER_TYPE_6X8_PHOTO     = 0x00000006;
         public const uint HITI_PAPER_TYPE_6X9_PHOTO     = 0x0000000c;
         public const uint HITI_PAPER_TYPE_6X9_SPLIT_2UP = 0x0000000e;
@@ -172,27 +172,27 @@ namespace HiTi
         public const uint HITI_RIBBON_TYPE_6X8          = 0x00000004;
 
         // Flag
-        public const uint HITI_FLAG_NOT_SHOW_ERROR_MSG_DLG  = 0x00000001;
         /// <summary>
         /// Flags for dwFlags. These are single bits and can be combined with |.
         /// </summary>
+        public const uint HITI_FLAG_NOT_SHOW_ERROR_MSG_DLG  = 0x00000001;
         public const uint HITI_FLAG_WAIT_MSG_DONE           = 0x00000002;
         public const uint HITI_FLAG_NOT_SHOW_CLEAN_MSG      = 0x00000100;
 
         // Command
-        public const uint HITI_COMMAND_RESET_PRINTER        = 100;
         /// <summary>
         /// Command codes for HITI_DoCommandW.
         /// </summary>
+        public const uint HITI_COMMAND_RESET_PRINTER        = 100;
         public const uint HITI_COMMAND_LOCK_PRINTER         = 101;
         public const uint HITI_COMMAND_UNLOCK_PRINTER       = 102;
         public const uint HITI_COMMAND_CUT_PAPER            = 103;
 
         // Device Info
-        public const uint HITI_DEVINFO_MFG_SERIAL       = 1;
         /// <summary>
         /// Info type codes for the dwInfoType argument of HITI_GetDeviceInfoW.
         /// </summary>
+        public const uint HITI_DEVINFO_MFG_SERIAL       = 1;
         public const uint HITI_DEVINFO_MODEL_NAME       = 2;
         public const uint HITI_DEVINFO_FIRMWARE_VERSION = 3;
         public const uint HITI_DEVINFO_RIBBON_INFO      = 4;
