@@ -89,15 +89,15 @@ namespace wxprint
             return baseUrl;
         }
 
-        bool login(String txtUser, string txtPrinterId, string txtPrinterPass , bool cbReMemberPass)
+        bool login(String user, string printerId, string printerPass , bool rememberPass)
         {
 
             String baseUrl = getBaseUrl();
 
             string strPreUrl = "screenw=" + System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width + "&screenh=" + System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
-            string strUserId = txtUser + "." + txtPrinterId;
+            string strUserId = user + "." + printerId;
             string url = baseUrl + "/mlogin.php";
-            string param = strPreUrl + "&printerid=" + Uri.EscapeDataString(strUserId) + "&token=" + Uri.EscapeDataString(txtPrinterPass) + "&type=b&version=" + Properties.Settings.Default.mVersion;
+            string param = strPreUrl + "&printerid=" + Uri.EscapeDataString(strUserId) + "&token=" + Uri.EscapeDataString(printerPass) + "&type=b&version=" + Properties.Settings.Default.mVersion;
 
 
             this.Text = "打印终端(" + baseUrl + ")";
@@ -109,14 +109,14 @@ namespace wxprint
                     if (responseText == null || responseText.Equals(""))
                     {
                         this.Visible = true;
-                        MessageBox.Show("无此机器ID:" + txtPrinterId + "!");
+                        MessageBox.Show("无此机器ID:" + printerId + "!");
                         return false;
                     }
 
                     String pageUrl = Utils.RegMatch("url:\"(.*?)\"", responseText);
                     if (pageUrl.Length > 0)//判断服务器地址
                     {//成功登陆
-                        pageUrl += txtUser;
+                        pageUrl += user;
                         //userName
                         if (this.cbLocalAd.Checked)
                         {
@@ -145,14 +145,14 @@ namespace wxprint
 
                         if (this.cbLocalAd.Checked)//播放本地广告，需要下载广告图片的
                         {
-                            DownloadRemoteResource(baseUrl,txtUser, adGroup);
+                            DownloadRemoteResource(baseUrl,user, adGroup);
                             this.pbUpdate.Visible = false;
                             this.Update();
                         }
 
                         main = new frmMain();
-                        main.userId = txtUser;
-                        main.printerId = txtPrinterId;
+                        main.userId = user;
+                        main.printerId = printerId;
                         main.pageUrl = pageUrl;
                         main.baseUrl = baseUrl;
                         main.setParent(this);
@@ -166,16 +166,16 @@ namespace wxprint
                         this.Update();
                         main.Show();
                         //保存设定密码
-                        if (cbReMemberPass)
+                        if (rememberPass)
                         {
-                            Properties.Settings.Default.mPass = txtPrinterPass;
+                            Properties.Settings.Default.mPass = printerPass;
                         }
                         else
                         {
                             Properties.Settings.Default.mPass = "";
                         }
-                        Properties.Settings.Default.mUser = txtUser;
-                        Properties.Settings.Default.mId = txtPrinterId;
+                        Properties.Settings.Default.mUser = user;
+                        Properties.Settings.Default.mId = printerId;
                         Properties.Settings.Default.Save();
                         this.Visible = false;
                         return true;//退出循环，不再重试。
